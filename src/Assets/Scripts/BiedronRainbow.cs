@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace Assets.Scripts
+{
+	public class BiedronRainbow : Bullett
+	{
+		// Use this for initialization
+		void Start () {
+			base.Start();
+			Speed = 10f;
+			TTL = 10f;
+		}
+	}
+}

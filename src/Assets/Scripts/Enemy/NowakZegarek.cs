@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NowakZegarek : Bullett {
+
+	private void Start () {
+		base.Start ();
+		Speed = 10f;
+	}
+}
