@@ -36,6 +36,24 @@ public class MainMenu : MonoBehaviour {
 	}	
 	
 	void DrawChooseDificulty(){
+		if(GUI.Button (new Rect (Screen.width * 0.5f - 100,Screen.height * 0.25f,200,30), "Łatwy")) {
+			StartNewGame(Korwin.DificultyLevel.Easy);
+		}
+		
+		if(GUI.Button (new Rect (Screen.width * 0.5f - 100,Screen.height * 0.25f + 35,200,30), "Normalny")) {
+			StartNewGame(Korwin.DificultyLevel.Normal);
+		}
+		
+		if(GUI.Button (new Rect (Screen.width * 0.5f - 100,Screen.height * 0.25f + 70,200,30), "Trudny")) {
+			StartNewGame(Korwin.DificultyLevel.Hard);
+		}
+	}
+	
+	static void StartNewGame(Korwin.DificultyLevel dificulty){
+		Korwin korwin = GameObject.FindGameObjectWithTag("Korwin").GetComponent<Korwin>();
+		korwin.Dificulty = dificulty;
+		korwin.SetStartValues();
+		Application.LoadLevel("SplashScreen");
 	}
 	
 	static void DrawChooseLevel(){

@@ -39,6 +39,7 @@ public class SmalSpikes : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D coll) {
 	
 		if(coll.gameObject.tag == "Korwin"){
+			korwin = coll.gameObject.GetComponent<Korwin>();
 		}
 	}
 	
