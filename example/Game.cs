@@ -162,8 +162,8 @@ public static class Game {
 		Make ("Main", 0, 0);
 		Make ("SelectLevel", 100, 0);
 		Make ("SelectDificulty", 200, 0);
-		string[] doors = { "ExitGameDoor", "NewGameDoor", "SelectLevelDoor", "PISDoor", "MainMenuDoor", "SLDDoor", "EasyDoor", "NormalDoor" };
-		float[] places = { -14, -7, 7, 14, 93, 107, 193, 207 };
+		string[] doors = { "NewGameDoor", "SelectLevelDoor", "MainMenuDoor", "PISDoor", "HardDoor", "ExitGameDoor" };
+		float[] places = { -7, 7, 93, 107, 193, 207 };
 		for (int i = 0; i < doors.Length; i++) {
 			Block (doors[i], places[i], 2, 2, 4, true).AddComponent<MainMenuDoor> ();
 		}

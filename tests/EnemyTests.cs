@@ -132,13 +132,12 @@ public class EnemyTests {
 		Kalisz kalisz = Foe<Kalisz> (6, 0);
 		Host.Press ("Jump");
 		Play.Walk (1, 0.6f);
-		float speed = 0;
 		for (int i = 0; i < 50 && !kalisz.Dead; i++) {
 			Host.Step ();
 		}
 		Host.Run (0.04f);
 		Assert.True (kalisz.Dead && kalisz.anim.GetBool ("DeadJump"));
-		Assert.True (korwin.rigidbody2D.velocity.y > speed);
+		Assert.True (korwin.rigidbody2D.velocity.y > 0);
 		Assert.Equal (5, korwin.Health);
 	}
 
