@@ -3,7 +3,7 @@ using Assets.Scripts.Adventure;
 using UnityEngine;
 using Xunit;
 
-public class AdventureTests {
+public class AdventureTests : Checked {
 	static T Npc<T> (string name, float x, string item) where T : NCP, new() {
 		GameObject g = Game.Block (name, x, 2, 4, 4, true);
 		g.AddComponent<Animator> ();

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class BossTests {
+public class BossTests : Checked {
 	[Fact]
 	public void JaruzelskiShootsCallsZomoAndChargesAfterTwoKiszczaks () {
 		Korwin korwin = Play.Level ("Level 1.2");

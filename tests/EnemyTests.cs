@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class EnemyTests {
+public class EnemyTests : Checked {
 	static T Foe<T> (float x, float speed = 6) where T : Enemy, new() {
 		T enemy = Game.Foe<T> (typeof(T).Name, x, 1.5f, 2, 3);
 		enemy.Speed = speed;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class KorwinTests {
+public class KorwinTests : Checked {
 	[Fact]
 	public void KorwinRunsTurnsJumpsShootsAndStaysInBounds () {
 		Korwin korwin = Play.Level ();

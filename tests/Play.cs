@@ -4,6 +4,13 @@ using Xunit;
 // The engine stand-in is one static world: tests take turns.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+// Each test ends with no script having failed.
+public abstract class Checked : System.IDisposable {
+	public void Dispose () {
+		Assert.Empty (Host.Errors);
+	}
+}
+
 // Loads the example's scenes and gives input as a player would.
 static class Play {
 	public static Korwin Level (string scene = "Level 1.1") {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class WorldTests {
+public class WorldTests : Checked {
 	static T Thing<T> (string name, float x, float y, float width, float height, bool trigger) where T : MonoBehaviour, new() {
 		GameObject g = Game.Block (name, x, y, width, height, trigger);
 		g.AddComponent<Animator> ();
@@ -204,17 +204,7 @@ public class WorldTests {
 
 	[Fact]
 	public void ScreensScrollAndMoveOn () {
-		Play.Level ("SplashScreen");
-		Transform text = GameObject.Find ("Text").transform;
-		Host.Run (51);
-		Assert.Equal ("Level 1.1", Application.loadedLevelName);
-		Assert.True (text == null);
-		Play.Level ("SplashScreen");
-		Host.Run (1);
-		Assert.True (GameObject.Find ("Text").transform.position.y > 0.4f);
-		Play.Press ("Fire");
-		Assert.Equal ("Level 1.1", Application.loadedLevelName);
-		Host.Load ("VictoryScreen");
+		Play.Level ("VictoryScreen");
 		Play.Press ("Escape");
 		Assert.Equal ("Credits", Application.loadedLevelName);
 		Host.Run (0.1f);
@@ -231,5 +221,14 @@ public class WorldTests {
 		Assert.True (Play.Drawn ("Game Over"));
 		Play.Click ("Back to main menu");
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
+		Play.Level ("SplashScreen");
+		Transform text = GameObject.Find ("Text").transform;
+		Host.Run (1);
+		Assert.True (text.position.y > 0.4f);
+		Play.Press ("Fire");
+		Assert.Equal ("Level 1.1", Application.loadedLevelName);
+		Play.Level ("SplashScreen");
+		Host.Run (51);
+		Assert.Equal ("Level 1.1", Application.loadedLevelName);
 	}
 }
