@@ -60,11 +60,6 @@ public class WorldTests : Checked {
 		Host.Release ("Vertical");
 		Assert.Equal (new Vector2 (-10, 8), (Vector2)korwin.transform.position);
 
-		SmalSpikes spikes = Thing<SmalSpikes> ("SpikesUp", -4, 1, 2, 2, true);
-		Play.Walk (1, 0.5f);
-		Play.Walk (-1, 0.5f);
-		Host.Run (3);
-		Assert.True (korwin.Health < 5);
 
 		GameObject gun = Game.Make ("LaserGun", 30, 10);
 		Laser laser = gun.AddComponent<Laser> ();
@@ -80,8 +75,17 @@ public class WorldTests : Checked {
 	}
 
 	[Fact]
-	public void SpikesAreGoneOnEasy () {
+	public void SpikesHurtWhileUpAfterKorwinCameBackAndAreGoneOnEasy () {
 		Korwin korwin = Play.Level ();
+		Thing<SmalSpikes> ("SpikesUp", 4, 1, 2, 2, true);
+		Play.Walk (1, 0.3f);
+		Play.Walk (-1, 0.3f);
+		Host.Run (1);
+		Play.Walk (1, 0.3f);
+		Assert.Equal (5, korwin.Health);
+		Host.Run (2);
+		Assert.Equal (4, korwin.Health);
+		korwin = Play.Level ();
 		korwin.Dificulty = Korwin.DificultyLevel.Easy;
 		SmalSpikes spikes = Thing<SmalSpikes> ("SpikesUp", 0, 1, 2, 2, true);
 		Host.Step ();
