@@ -84,6 +84,7 @@ public static class Game {
 	}
 
 	static void Prefabs () {
+		// Korwin is made high above the scene; a level's camera puts him at its StartPoint.
 		GameObject korwin = Block ("Korwin", 0, 100, 2, 4, false, "Korwin", "Korwin");
 		korwin.AddComponent<Rigidbody2D> ().gravityScale = 3;
 		korwin.AddComponent<Korwin> ().Jump = Clip ("Jump");

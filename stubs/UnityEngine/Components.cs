@@ -40,12 +40,9 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public float volume = 1;
-		public AudioClip clip;
-		public bool isPlaying;
 		public List<string> Played = new List<string>();
 		public void PlayOneShot (AudioClip c) { if (c != null) Played.Add(c.name); }
-		public void Play () { isPlaying = true; if (clip != null) Played.Add(clip.name); }
-		public void Stop () { isPlaying = false; }
+		public void Stop () { }
 	}
 
 	public class Texture : Object {

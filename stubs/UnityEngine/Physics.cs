@@ -73,7 +73,7 @@ namespace UnityEngine {
 				float t0 = 0, t1 = distance;
 				if (!Slab(origin.x, d.x, b.min.x, b.max.x, ref t0, ref t1) || !Slab(origin.y, d.y, b.min.y, b.max.y, ref t0, ref t1) || t0 >= nearest) continue;
 				nearest = t0;
-				hit = new RaycastHit2D { collider = c, transform = c.transform, point = origin + d * t0, distance = t0 };
+				hit = new RaycastHit2D { collider = c, transform = c.transform };
 			}
 			return hit;
 		}
@@ -88,9 +88,9 @@ namespace UnityEngine {
 
 		internal static Collider2D[] Colliders () { return Host.Components().OfType<Collider2D>().Where(c => c.enabled).ToArray(); }
 
+		// Colliders of one hierarchy never meet, nor layers that the project keeps apart.
 		static bool Meet (Collider2D a, Collider2D b) {
-			Rigidbody2D body = a.body;
-			return a.gameObject != b.gameObject && (body == null || body != b.body) && !ignored[a.gameObject.layer, b.gameObject.layer];
+			return a.transform.root != b.transform.root && !ignored[a.gameObject.layer, b.gameObject.layer];
 		}
 
 		static bool Touch (Bounds a, Bounds b) {

@@ -17,7 +17,6 @@ namespace UnityEngine {
 		}
 		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator - (Vector2 a) { return new Vector2(-a.x, -a.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator * (float d, Vector2 a) { return a * d; }
 		public static Vector2 operator / (Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
@@ -49,7 +48,6 @@ namespace UnityEngine {
 		}
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator - (Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator * (float d, Vector3 a) { return a * d; }
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
@@ -95,8 +93,6 @@ namespace UnityEngine {
 	public struct RaycastHit2D {
 		public Transform transform;
 		public Collider2D collider;
-		public Vector2 point;
-		public float distance;
 	}
 
 	public struct LayerMask {
