@@ -101,16 +101,17 @@ namespace UnityEngine {
 		internal static void Step () {
 			float dt = Time.fixedDeltaTime;
 			Collider2D[] colliders = Colliders();
+			Rigidbody2D[] bodies = colliders.Select(c => c.body).ToArray();
 			foreach (Rigidbody2D body in Host.Components().OfType<Rigidbody2D>()) {
 				if (body.isKinematic) { body.force = Vector2.zero; continue; }
 				body.velocity += (gravity * body.gravityScale + body.force / body.mass) * dt;
 				body.force = Vector2.zero;
 				body.transform.position += (Vector3)(body.velocity * dt);
-				foreach (Collider2D c in colliders.Where(c => !c.isTrigger && c.body == body)) {
-					foreach (Collider2D s in colliders) {
-						Rigidbody2D other = s.body;
-						if (s.isTrigger || (other != null && !other.isKinematic) || !Meet(c, s)) continue;
-						Bounds a = c.bounds, b = s.bounds;
+				for (int i = 0; i < colliders.Length; i++) {
+					if (colliders[i].isTrigger || bodies[i] != body) continue;
+					for (int j = 0; j < colliders.Length; j++) {
+						if (colliders[j].isTrigger || (bodies[j] != null && !bodies[j].isKinematic) || !Meet(colliders[i], colliders[j])) continue;
+						Bounds a = colliders[i].bounds, b = colliders[j].bounds;
 						float dx = Math.Min(a.max.x - b.min.x, b.max.x - a.min.x), dy = Math.Min(a.max.y - b.min.y, b.max.y - a.min.y);
 						if (dx <= 0 || dy <= 0) continue;
 						if (dx < dy) {
@@ -123,11 +124,12 @@ namespace UnityEngine {
 					}
 				}
 			}
+			Bounds[] boxes = colliders.Select(c => c.bounds).ToArray();
 			var now = new Dictionary<(Collider2D, Collider2D), bool>();
 			for (int i = 0; i < colliders.Length; i++) {
 				for (int j = i + 1; j < colliders.Length; j++) {
 					Collider2D a = colliders[i], b = colliders[j];
-					if ((a.body == null && b.body == null) || !Meet(a, b) || !Touch(a.bounds, b.bounds)) continue;
+					if ((bodies[i] == null && bodies[j] == null) || !Meet(a, b) || !Touch(boxes[i], boxes[j])) continue;
 					now[(a, b)] = a.isTrigger || b.isTrigger;
 				}
 			}
