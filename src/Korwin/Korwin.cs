@@ -116,11 +116,13 @@ public class Korwin : MonoBehaviour {
 			item = other.gameObject;
 			item.transform.Translate (new Vector3 (-100, -100, 100));
 		}
-		if (other.GetComponent<NCP> ()) {
-			ncp = other.GetComponent<NCP> ();
+		NCP talker = other.GetComponent<NCP> ();
+		Teleport gate = other.GetComponent<Teleport> ();
+		if (talker) {
+			ncp = talker;
 		}
-		if (other.GetComponent<Teleport> ()) {
-			teleport = other.GetComponent<Teleport> ();
+		if (gate) {
+			teleport = gate;
 		}
 		Harm (other.gameObject);
 	}
