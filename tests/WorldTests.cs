@@ -214,7 +214,7 @@ public class WorldTests : Checked {
 		Host.Run (0.1f);
 		Enemy first = Object.FindObjectOfType<Enemy> ();
 		Host.Run (2.1f);
-		Assert.True (first.anim.Triggers.Contains ("DeadShoot"));
+		Assert.Contains ("DeadShoot", first.anim.Triggers);
 		Host.Run (1);
 		Assert.True (first == null);
 		Assert.NotNull (Object.FindObjectOfType<Enemy> ());
