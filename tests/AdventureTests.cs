@@ -38,6 +38,11 @@ public class AdventureTests : Checked {
 		Play.Click ("Resume");
 		Host.Run (0.6f);
 		Assert.False (ncp.Active);
+		Play.Press ("Fire");
+		Assert.True (Host.Drawn.Exists (d => d.kind == "Label" && d.text.Length > 0 && d.text.Length < 5));
+		Play.Press ("Fire");
+		Play.Press ("Fire", 0.8f);
+		Assert.True (Says ("Idź"));
 	}
 
 	[Fact]

@@ -81,6 +81,7 @@ public class Korwin : MonoBehaviour {
 		if (Input.GetButtonDown ("Fire")) {
 			if (ncp) {
 				if (!ncp.Active) {
+					ncp.EscapeDown = ncp.FireDown = false;
 					ncp.Meet (item);
 				} else {
 					ncp.FireDown = true;
