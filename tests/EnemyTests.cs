@@ -170,6 +170,8 @@ public class EnemyTests : Checked {
 		Play.Walk (1, 2.5f);
 		Host.Run (1);
 		Assert.True (first == null);
-		Assert.False (Object.FindObjectsOfType<Kalisz> ().Single (k => k.startPosition.x == 5).Dead);
+		Kalisz next = Object.FindObjectsOfType<Kalisz> ().Single (k => k.startPosition.x == 5);
+		Assert.False (next.Dead);
+		Assert.True (next.facingRight);
 	}
 }
