@@ -21,6 +21,11 @@ public class AdventureTests : Checked {
 		return Host.Drawn.Exists (d => d.kind == "Label" && d.text == text);
 	}
 
+	// The first letters of a line, still being typed in.
+	static bool Typing () {
+		return Host.Drawn.Exists (d => d.kind == "Label" && d.text.Length > 0 && d.text.Length < 5);
+	}
+
 	[Fact]
 	public void TalkShowsLinesOneByOneFireSkipsEscapeEnds () {
 		Korwin korwin = Play.Level ();
@@ -28,7 +33,7 @@ public class AdventureTests : Checked {
 		Host.Step ();
 		Play.Press ("Fire");
 		Assert.True (ncp.Active);
-		Assert.True (Host.Drawn.Exists (d => d.kind == "Label" && d.text.Length > 0 && d.text.Length < 5));
+		Assert.True (Typing ());
 		Play.Press ("Fire");
 		Assert.True (Says ("Dzień dobry, panie Januszu"));
 		Play.Press ("Fire", 0.8f);
@@ -39,7 +44,7 @@ public class AdventureTests : Checked {
 		Host.Run (0.6f);
 		Assert.False (ncp.Active);
 		Play.Press ("Fire");
-		Assert.True (Host.Drawn.Exists (d => d.kind == "Label" && d.text.Length > 0 && d.text.Length < 5));
+		Assert.True (Typing ());
 		Play.Press ("Fire");
 		Play.Press ("Fire", 0.8f);
 		Assert.True (Says ("Idź"));
