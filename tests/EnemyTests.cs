@@ -173,5 +173,12 @@ public class EnemyTests : Checked {
 		Kalisz next = Object.FindObjectsOfType<Kalisz> ().Single (k => k.startPosition.x == 5);
 		Assert.False (next.Dead);
 		Assert.True (next.facingRight);
+		// A Ministrant leaves after 15 s and another comes.
+		Host.Prefab ("Ministrant", Game.Foe<Ministrant> ("Ministrant", 0, 0, 2, 3).gameObject);
+		spawner = Game.Make ("Spawner", 0, 1.5f).AddComponent<EnemySpawner> ();
+		spawner.Enemy = (GameObject)Resources.Load ("Ministrant");
+		spawner.Cycle = 0.5f;
+		Host.Run (16);
+		Assert.NotNull (Object.FindObjectOfType<Ministrant> ());
 	}
 }

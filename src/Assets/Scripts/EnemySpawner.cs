@@ -22,9 +22,9 @@ public class EnemySpawner : MonoBehaviour {
 	protected bool started = false;
 
 	IEnumerator Live() { 
-		if (enemy.Dead) {
+		if (enemy == null || enemy.Dead) {
 			if (cam.transform.position.x > transform.position.x) {
-				Destroy (enemy.gameObject);
+				if (enemy != null) Destroy (enemy.gameObject);
 				enemy = (((GameObject)(Instantiate (this.Enemy, transform.position, Quaternion.identity))).GetComponent<Enemy>());
 			}
 		}
