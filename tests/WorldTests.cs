@@ -86,6 +86,13 @@ public class WorldTests : Checked {
 		Host.Run (2);
 		Assert.Equal (4, korwin.Health);
 		korwin = Play.Level ();
+		// Something else lies in the spikes while they are up; Korwin is away.
+		GameObject crate = Game.Block ("Crate", 4, 1, 1, 1, true);
+		crate.AddComponent<Rigidbody2D> ().isKinematic = true;
+		Thing<SmalSpikes> ("SpikesUp", 4, 1, 2, 2, true);
+		Host.Run (3.5f);
+		Assert.Equal (5, korwin.Health);
+		korwin = Play.Level ();
 		korwin.Dificulty = Korwin.DificultyLevel.Easy;
 		SmalSpikes spikes = Thing<SmalSpikes> ("SpikesUp", 0, 1, 2, 2, true);
 		Host.Step ();

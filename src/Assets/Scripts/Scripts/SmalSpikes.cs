@@ -11,7 +11,7 @@ public class SmalSpikes : MonoBehaviour {
 	private Korwin korwin;
 
 	void Start () {
-		korwin = GameObject.FindGameObjectWithTag("Korwin").GetComponent<Korwin>();
+		Korwin korwin = GameObject.FindGameObjectWithTag("Korwin").GetComponent<Korwin>();
 		if(korwin.Dificulty == 0) {
 			Object.Destroy(this.gameObject);
 		}
@@ -54,6 +54,8 @@ public class SmalSpikes : MonoBehaviour {
 	}
 	
 	void OnTriggerExit2D(Collider2D other) {
-		korwin = null;
+		if(other.gameObject.tag == "Korwin"){
+			korwin = null;
+		}
 	}
 }
