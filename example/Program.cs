@@ -9,6 +9,7 @@ using UnityEngine;
 Game.Setup ();
 Host.Load (args.Length > 0 ? string.Join (" ", args) : "MainMenu");
 var heard = new Dictionary<AudioSource, int> ();
+const string usage = "commands: hold <axis> [value], release <axis>, press <button>, click <caption>, slide <label> <value>, touch <x> <y>, wait <seconds>, load <scene>";
 string line;
 while (!Host.Quit && (line = Console.ReadLine ()) != null) {
 	string[] words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
@@ -17,16 +18,21 @@ while (!Host.Quit && (line = Console.ReadLine ()) != null) {
 	}
 	string rest = string.Join (" ", words.Skip (1));
 	Func<int, float> number = i => float.Parse (words[i], CultureInfo.InvariantCulture);
-	switch (words[0]) {
-	case "hold": Host.Hold (words[1], words.Length > 2 ? number (2) : 1); break;
-	case "release": Host.Release (rest); break;
-	case "press": Host.Press (rest); break;
-	case "click": Host.Click (rest); break;
-	case "slide": Host.Slide (words[1], number (2)); break;
-	case "touch": Host.Touch (new Vector2 (number (1), number (2))); break;
-	case "load": Host.Load (rest); break;
-	case "wait": Host.Run (number (1)); Show (); break;
-	default: Console.WriteLine ("commands: hold <axis> [value], release <axis>, press <button>, click <caption>, slide <label> <value>, touch <x> <y>, wait <seconds>, load <scene>"); break;
+	try {
+		switch (words[0]) {
+		case "hold": Host.Hold (words[1], words.Length > 2 ? number (2) : 1); break;
+		case "release": Host.Release (rest); break;
+		case "press": Host.Press (rest); break;
+		case "click": Host.Click (rest); break;
+		case "slide": Host.Slide (words[1], number (2)); break;
+		case "touch": Host.Touch (new Vector2 (number (1), number (2))); break;
+		case "load": Host.Load (rest); break;
+		case "wait": Host.Run (number (1)); Show (); break;
+		default: Console.WriteLine (usage); break;
+		}
+	} catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException) {
+		// An argument missing or not a number.
+		Console.WriteLine (usage);
 	}
 }
 if (Host.Quit) {

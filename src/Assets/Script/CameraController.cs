@@ -127,7 +127,7 @@ public class CameraController : MonoBehaviour {
 			korwin.sfxVolume = GUI.HorizontalSlider(new Rect(Screen.width*0.5f,Screen.height*0.51f,Screen.width/4/3,30),korwin.sfxVolume,0,1);
 			audioTable[0].volume = korwin.sfxVolume*0.5f;
 			if (audioTable.Length>2){
-				audioTable[2].volume = korwin.sfxVolume*0.5f;
+				audioTable[2].volume = korwin.musicVolume*0.2f;
 			}
 
 			if (returnToMenu){

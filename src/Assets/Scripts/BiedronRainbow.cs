@@ -6,9 +6,9 @@ namespace Assets.Scripts
 	{
 		// Use this for initialization
 		void Start () {
-			base.Start();
 			Speed = 10f;
 			TTL = 10f;
+			base.Start();
 		}
 	}
 }

@@ -233,7 +233,7 @@ public class Enemy : MonoBehaviour {
 	}
 
 	public virtual void OnTriggerEnter2D(Collider2D coll) {
-		if (coll.gameObject.tag == "Bullett") {
+		if (coll.gameObject.tag == "Bullett" && started) {
 			cameraController.audio.PlayOneShot (HeadShot);
 			cameraController.korwin.HeadShotCount++;
 			health = 0;

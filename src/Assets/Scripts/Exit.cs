@@ -57,7 +57,7 @@ public class Exit : MonoBehaviour {
 		yield return new WaitForSeconds (1.5f);
 		int killed = 0;
 		int enemyCount = 0;
-		if (Enemies [0] == null) {
+		if (Enemies.Length == 0 || Enemies [0] == null) {
 			Enemies = GameObject.FindGameObjectsWithTag ("Enemy");
 		}
 		foreach (GameObject go in Enemies) {
@@ -125,6 +125,7 @@ public class Exit : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D other) {
 		if (!Finished && other.gameObject.tag == "Korwin") {
+			Finished = true;
 			StartCoroutine (showScore ());
 			cameraController.StopMovement = true;
 			cameraController.transform.position = new Vector3(ScoreScreen.transform.position.x,ScoreScreen.transform.position.y - 2,cameraController.transform.position.z);

@@ -172,7 +172,7 @@ public class NCP : MonoBehaviour {
 			GUI.Box(new Rect(Screen.width * 0.1f, Screen.height * 0.05f, Screen.width * 0.8f, Screen.height * 0.23f), "");
 			GUI.Box(new Rect(Screen.width * 0.1f, Screen.height * 0.05f, Screen.width * 0.8f, Screen.height * 0.23f), "");
 
-			GUI.DrawTexture(new Rect(Screen.width * 0.11f, Screen.height * 0.06f, headWidth, headHeight), currentTexture);
+			GUI.DrawTexture(new Rect(Screen.width * 0.11f, Screen.height * 0.06f, currentTexture == KorwinHead ? korwinHeadWidth : headWidth, currentTexture == KorwinHead ? korwinHeadHeight : headHeight), currentTexture);
 
 			GUI.Label(new Rect(Screen.width * 0.25f, Screen.height * 0.1f, Screen.width * 0.7f , Screen.height /5), currentText);
 		}

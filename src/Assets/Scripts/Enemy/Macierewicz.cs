@@ -48,7 +48,7 @@ public class Macierewicz : Enemy {
 			pos.x += direction * -0.5f;
 			pos.y += 0;
 			
-			if(!Dead){
+			if(!Dead && started){
 				
 				Bullett bullet = (Bullett)Instantiate(dynamite, pos, Quaternion.identity);				
 				

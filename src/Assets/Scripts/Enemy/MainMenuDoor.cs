@@ -35,6 +35,7 @@ public class MainMenuDoor : MonoBehaviour {
 				NextLevel = "SplashScreen";
 			}else if(this.gameObject.name == "ExitGameDoor"){
 				Application.Quit ();
+				return;
 			}else if(this.gameObject.name == "EasyDoor")
 				cam.korwin.Dificulty = Korwin.DificultyLevel.Easy;
 			else if(this.gameObject.name == "HardDoor")

@@ -46,7 +46,7 @@ public class Tusk : Boss
 			Quaternion rotation = this.transform.rotation;
 			TuskGrenade newBullett = (TuskGrenade)Instantiate(grenade, position, rotation);
 			newBullett.direction = dir;
-			forceX = korwin.transform.position.x * 25;
+			forceX = (korwin.transform.position.x - this.transform.position.x) * 25;
 			newBullett.rigidbody2D.AddForce(Vector2.right * forceX);
 		}
 	}

@@ -15,7 +15,7 @@ public class TuskGrenade : Bullett
 		circle = GetComponent<CircleCollider2D>();
 		StartCoroutine(Live());
 		StartCoroutine(ChangeLayer());
-		direction = 1;
+		if(direction == 0) direction = 1;
 	}
 	
 	IEnumerator ChangeLayer() {
