@@ -12,7 +12,7 @@ public class SmalSpikes : MonoBehaviour {
 
 	void Start () {
 		Korwin korwin = GameObject.FindGameObjectWithTag("Korwin").GetComponent<Korwin>();
-		if(korwin.Dificulty == 0) {
+		if(korwin.Dificulty == Korwin.DificultyLevel.Easy) {
 			Object.Destroy(this.gameObject);
 		}
 		
