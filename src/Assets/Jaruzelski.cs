@@ -26,17 +26,17 @@ public class Jaruzelski : Boss {
 	// Use this for initialization
 	void Start () {
 		LoadTexture ();
-		var spe = Speed;
+		var speed = Speed;
 		InitExit ();
 		base.Start ();
-		Speed = spe;
+		Speed = speed;
 		bullett = ((GameObject)Resources.Load ("JaruzelskiBullet")).GetComponent<JaruzelskiBullett> ();
 		kiszczakPrefab = (GameObject)Resources.Load ("Enemy/Kiszczak");
 		jaruzelskiPrefab = (GameObject)Resources.Load ("Enemy/Jaruzelski");
 		dir = -1;
 		ShootingAnimationTime = 0;
 		walk = false;
-		if (spe != 0) {
+		if (speed != 0) {
 			StartCoroutine (Begin (3.0f));
 		}
 		KiszczaksKilled = korwin.enemyKilled;

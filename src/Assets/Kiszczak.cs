@@ -17,9 +17,9 @@ public class Kiszczak : EnemyRun {
 	public void OnCollisionEnter2D(Collision2D coll)
 	{
 		if (coll.gameObject.tag == "Bullett") {
-			var d = coll.gameObject.GetComponent<Bullett>();
+			var bullett = coll.gameObject.GetComponent<Bullett>();
 			
-			if (d.direction != dir)
+			if (bullett.direction != dir)
 			{
 				Destroy(coll.gameObject);
 				cameraController.audio.PlayOneShot(ShieldHit);

@@ -19,10 +19,10 @@ public class Boss : Enemy {
 	{
         if (Application.loadedLevelName != "Credits")
         {
-            var health = this.health / BaseHealth;
+            var healthFraction = this.health / BaseHealth;
             if (this.health > 0.0f && BaseHealth > 0.0f)
             {
-                GUI.DrawTexture(new Rect(Screen.width * 0.33f, Screen.height * 0.03f, Screen.width * 0.33f * health, Screen.height * 0.05f), healthBar);
+                GUI.DrawTexture(new Rect(Screen.width * 0.33f, Screen.height * 0.03f, Screen.width * 0.33f * healthFraction, Screen.height * 0.05f), healthBar);
             }
         }
 	}
