@@ -91,8 +91,6 @@ public class BetwenDeaths : MonoBehaviour {
         {
             txt = GetComponent<TextMesh>();
         }
-		var text = quotes[range];
-
-        txt.text = text;
+        txt.text = quotes[range];
 	}
 }

@@ -112,7 +112,7 @@ public class Exit : MonoBehaviour {
 
 		float accuracy = 0;
 		if (cameraController.korwin.BulletCount > 0) {
-			accuracy = ((float)cameraController.korwin.BullettHitted / (float)cameraController.korwin.BulletCount * 100);
+			accuracy = ((float)cameraController.korwin.BullettHitted / cameraController.korwin.BulletCount * 100);
 		}
 		AccuracyCount.text = ((int)accuracy).ToString () + "%";
 

@@ -15,8 +15,7 @@ public class ExitLevel : MonoBehaviour {
 		if (other.tag == "Korwin") { 
 			Korwin korwin = other.gameObject.GetComponent<Korwin>();
 			korwin.Health = korwin.maxHealt;
-			Vector3 actualPosition = new Vector3(0,-500,0);
-			Instantiate(LoadingScreen,actualPosition, Quaternion.identity);
+			Instantiate(LoadingScreen,new Vector3(0,-500,0), Quaternion.identity);
 			cameraController.transform.position = new Vector3(0,-500,-5);
 			Application.LoadLevel (Application.loadedLevel+1);
 		}

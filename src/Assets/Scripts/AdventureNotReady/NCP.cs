@@ -42,8 +42,7 @@ public class NCP : MonoBehaviour {
 		anim = GetComponent<Animator>();
 		anim.SetTrigger("Idle");
 
-		Texture2D[] fab = Resources.LoadAll<Texture2D>("KorwinHead");
-		KorwinHead = fab[0];
+		KorwinHead = Resources.LoadAll<Texture2D>("KorwinHead")[0];
 
 		cam = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<CameraController>();
 		
