@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class SzczukaSonicBoom : Bullett
 {
-	public SzczukaSonicBoom ()
-	{
-	}
 	private void Start() {
 		base.Start();
 		Vector3 transformScale = this.transform.localScale;

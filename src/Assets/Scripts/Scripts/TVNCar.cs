@@ -10,9 +10,6 @@ public class TVNCar : MonoBehaviour
 	private BoxCollider2D stanadardCollider;
 	private bool stop = false;
 	
-	public TVNCar ()
-	{
-	}
 	public void Resurect() {
 		this.transform.position = startPosition;
 		anim.SetTrigger("Drive");
